@@ -1,0 +1,26 @@
+using UnityEngine;
+using Zenject;
+using SmartLocalization;
+using Shopping.Categories;
+using Shopping.Products;
+
+namespace ChooseCharacter.Products
+{
+	/// <summary>
+	/// Fish product; the enum id is stored as an int for the shared unlock check.
+	/// </summary>
+	public class FishProduct : BaseProduct
+	{
+		// Variables
+		[Space(10), Header("Product parameters"), SerializeField]
+		private FishProductsIDs _productID;
+
+		//Functionality
+		public override void Init()
+		{
+			_category = CategoryIDs.Fish;
+			_productIDValue = (int)_productID;
+			base.Init();
+		}
+	}
+}

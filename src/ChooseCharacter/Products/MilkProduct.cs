@@ -1,0 +1,26 @@
+using UnityEngine;
+using Zenject;
+using SmartLocalization;
+using Shopping.Categories;
+using Shopping.Products;
+
+namespace ChooseCharacter.Products
+{
+	/// <summary>
+	/// Milk product; the enum id is stored as an int for the shared unlock check.
+	/// </summary>
+	public class MilkProduct : BaseProduct
+	{
+		// Variables
+		[Space(10), Header("Product parameters"), SerializeField]
+		private MilkProductsIDs _productID;
+
+		//Functionality
+		public override void Init()
+		{
+			_category = CategoryIDs.Milk;
+			_productIDValue = (int)_productID;
+			base.Init();
+		}
+	}
+}

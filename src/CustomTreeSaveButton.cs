@@ -1,0 +1,26 @@
+using Zenject;
+
+public class CustomTreeSaveButton : AbstractButton
+{
+    public CustomTreeController currentController;
+
+    [Inject]
+    readonly LevelChanger levelCanger;
+
+    [UnityEngine.SerializeField]
+    private LevelId _levelId;
+
+    /// <summary>
+    /// Saves before loading, so the tree is stored before the scene is left.
+    /// </summary>
+    protected override void ButtonAction()
+    {
+        // currentController is set by CustomTreeSelectSizeObject in Awake; without it this throws.
+        currentController.SaveTree();
+        LoadLevel();
+    }
+
+    protected virtual void LoadLevel() {
+        levelCanger.StartLoadLevel(_levelId, fadeAnimation: true);
+    }
+}
