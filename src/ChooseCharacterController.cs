@@ -9,7 +9,6 @@ using Shopping.Categories;
 using Shopping.Character;
 using Shopping.Config;
 using Shopping.ShoppingList;
-using Shopping.Shoppingmall;
 using UnityEngine;
 using Zenject;
 
@@ -219,7 +218,7 @@ public class ChooseCharacterController : MonoBehaviour
 				// unlock is dropped and a fresh cycle starts.
 				if (_currentCycle.CycleCharactersConfig.Count > 1 &&
 				    _shelvesHolder.FindShelfForUnlock(_currentCycle.CycleNumber) ==
-				    Shopping.Categories.CategoryIDs.NONE)
+				    Shopping.Categories.CategoryIDs.None)
 				{
 					// The counter moves only when it still equals this cycle's number, so a count
 					// already raised by CheckUnlockNewProductOrShelf is not raised again.
@@ -521,7 +520,7 @@ public class ChooseCharacterController : MonoBehaviour
 	private bool UnlockNewShelf()
 	{
 		var shelfToUnlock = _shelvesHolder.FindShelfForUnlock(_currentCycle.CycleNumber);
-		if (shelfToUnlock != CategoryIDs.NONE)
+		if (shelfToUnlock != CategoryIDs.None)
 		{
 			_shelvesHolder.UnlockShelf(_currentCycle.CycleNumber);
 

@@ -1,5 +1,3 @@
-using Gameplay;
-using GameSettingsExtensions;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -5,5 +5,7 @@ public enum CycleCharacterConfigState
 {
     NotCompleted,
     Completed,
-    PaidMoveOutFromStore
+    PaidMoveOutFromStore,
+    JustCompleted,
+    ExitWithoutFinish
 }

@@ -14,7 +14,7 @@ public class ShelvesSpawner : SimpleSpawner
     [Inject] private ShoppingGameplayController _gameplayController;
     
     private CategoryIDs _lastSpawnedCategory;
-    private bool _firstShelfSpawn;
+    private bool _firstShelfSpawn = true;
     private bool _firstShelfRelease;
     private bool _shelfLeaveScreenInfoSended;
 

@@ -152,7 +152,7 @@ namespace Shopping
             }
         }
 
-        public bool TryToAddProductToBasket(Products.BaseProduct product = null)
+        public bool TryToAddProductToBasket(ChooseCharacter.Products.BaseProduct product = null)
         {
             // Only the Active product, the one in the bubble, can be bought.
             var bubblesTopShoppingListProduct = _shoppingList.FirstOrDefault(shoppingListProduct => shoppingListProduct.Status == ProductStatus.Active);

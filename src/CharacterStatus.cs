@@ -1,0 +1,6 @@
+public enum CharacterStatus
+{
+    Free,
+    Ads,
+    InApp
+}

@@ -1,0 +1,9 @@
+namespace Store
+{
+	public enum InAppProduct
+	{
+		FullVersion,
+		Characters,
+		Shelves
+	}
+}
