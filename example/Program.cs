@@ -91,11 +91,11 @@ public static class Host
         return !EngineHost.QuitRequested;
     }
 
-    // The active object whose path ends with the given name or path A/B ("(Clone)" ignored).
+    // The active object whose path ends with the given name or path A/B ("(Clone)" ignored); of several, a tappable one made last (popups are on top).
     public static GameObject Find(string path)
     {
         var names = path.Split('/');
-        return EngineHost.SceneObjects.Where(o => o.activeInHierarchy && Matches(o, names)).OrderBy(o => o.GetComponents<tk2dUIItem>().Any(i => i.CanTap) ? 0 : 1).FirstOrDefault();
+        return EngineHost.SceneObjects.Where(o => o.activeInHierarchy && Matches(o, names)).OrderBy(o => o.GetComponents<tk2dUIItem>().Any(i => i.CanTap) ? 1 : 0).LastOrDefault();
     }
 
     private static bool Matches(GameObject go, string[] names)

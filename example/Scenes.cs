@@ -121,7 +121,7 @@ public static class Scenes
         choose.Add<ChooseCharacterShelfChooseCharacterButton>();
         var cover = Sprite("Lock", shelf, 0, 0, "shelf_lock");
         var text = Label("Text", cover, 0, 1, "Shelf.Locked");
-        var buy = Button("Buy", cover, 0, -1, "btn_unlock_shelf");
+        var buy = Button("Unlock", cover, 0, -1, "btn_unlock_shelf");
         buy.Add<PopupButton>("_popupId", PopupId.BuyShelves);
         return shelf.Add<ChooseCharacterShelf>("_lockedObj", cover, "_lockedButtonCollider", buy, "newProductPoint", Go("NewProductPoint", shelf, 0, 3),
             "SpritesToHide", new[] { cover, buy }, "TextsToHide", new[] { text }, "_category", category, "_productsOnShelf", products,

@@ -6,8 +6,25 @@ using Zenject;
 /// </summary>
 public class LevelChanger
 {
-	public event Action OnLoadScreenShow;
 	public event Action OnLoadScreenHide;
+
+	private Action _onLoadScreenShow;
+	private bool _isLoadScreenShown;
+
+	/// <summary>
+	/// A subscriber that comes while the load screen shows, such as the new scene's, is told at once.
+	/// </summary>
+	public event Action OnLoadScreenShow
+	{
+		add {
+			_onLoadScreenShow += value;
+			if (_isLoadScreenShown)
+				value();
+		}
+		remove {
+			_onLoadScreenShow -= value;
+		}
+	}
 
 	// Injects
 	[Inject]
@@ -21,10 +38,12 @@ public class LevelChanger
 			return;
 		_isLoading = true;
 		_loadscreenManager.LoadScene(levelId.ToString(), showLoadScreen, fadeAnimation, () => {
-			if (OnLoadScreenShow != null)
-				OnLoadScreenShow();
+			_isLoadScreenShown = true;
+			if (_onLoadScreenShow != null)
+				_onLoadScreenShow();
 		}, () => {
 			_isLoading = false;
+			_isLoadScreenShown = false;
 			if (showLoadScreen && OnLoadScreenHide != null)
 				OnLoadScreenHide();
 		});

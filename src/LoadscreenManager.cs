@@ -21,7 +21,7 @@ public class LoadscreenManager : MonoBehaviour
 	private float _showTime = 1f;
 
 	/// <summary>
-	/// onShown runs once the screen covers everything (only with the screen); onLoaded runs after
+	/// onShown runs as the screen starts to show (only with the screen); onLoaded runs after
 	/// the new scene is up and the screen has gone.
 	/// </summary>
 	public void LoadScene(string sceneName, bool showScreen, bool fade, Action onShown, Action onLoaded)
@@ -33,13 +33,13 @@ public class LoadscreenManager : MonoBehaviour
 	{
 		if (showScreen) {
 			SetScreenActive(true);
+			onShown();
 			// A fade starts from transparent, a pop shows at once.
 			SetAlpha(fade ? 0f : 1f, 0f);
 			if (fade) {
 				SetAlpha(1f, _fadeTime);
 				yield return new WaitForSeconds(_fadeTime);
 			}
-			onShown();
 		}
 		SceneManager.LoadScene(sceneName);
 		// The scene is replaced at the end of this frame and runs from the next one.

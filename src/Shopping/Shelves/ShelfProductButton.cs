@@ -15,5 +15,11 @@ namespace Shopping.Shelves
         {
             _gameplayController.TryToAddProductToBasket(GetComponent<BaseProduct>());
         }
+
+        // The controller plays the good or bad sound, so no click sound.
+        protected override void Action()
+        {
+            ButtonAction();
+        }
     }
 }
