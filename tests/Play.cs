@@ -23,3 +23,25 @@ public static class Play
 		return output.ToString();
 	}
 }
+
+// Runs more typed commands in the game Play.Run started (after a test set something up); returns what the host printed.
+public static class PlayOn
+{
+	public static string Run(params string[] commands)
+	{
+		var output = new StringWriter();
+		var console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			foreach (var command in commands)
+				if (!Host.Execute(command))
+					break;
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+}
