@@ -6,15 +6,17 @@ public static class Play
 {
 	public static string Run(string args, params string[] commands)
 	{
+		return Capture(() => Host.Start(args.Split(' ', StringSplitOptions.RemoveEmptyEntries))) + PlayOn.Run(commands);
+	}
+
+	public static string Capture(Action action)
+	{
 		var output = new StringWriter();
 		var console = Console.Out;
 		Console.SetOut(output);
 		try
 		{
-			Host.Start(args.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-			foreach (var command in commands)
-				if (!Host.Execute(command))
-					break;
+			action();
 		}
 		finally
 		{
@@ -29,19 +31,10 @@ public static class PlayOn
 {
 	public static string Run(params string[] commands)
 	{
-		var output = new StringWriter();
-		var console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
+		return Play.Capture(() => {
 			foreach (var command in commands)
 				if (!Host.Execute(command))
 					break;
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return output.ToString();
+		});
 	}
 }
