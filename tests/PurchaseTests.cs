@@ -19,7 +19,10 @@ public class PurchaseTests
 	public void UnpaidPurchaseUnlocksNothingDeclineWalksTheShopperOut()
 	{
 		ChooseRun.Cycle1();
-		var o = PlayOn.Run(ChooseRun.Choose("Kompot"), "wait 0.5", "tap Buy", "wait 0.5", "look");
+		var o = PlayOn.Run(ChooseRun.Choose("Kompot"), "wait 0.5", "tap Buy", "look");
+		Assert.Contains("ConnectionToStore(Clone)/Screen", o);
+		o = PlayOn.Run("wait 0.6", "look");
+		Assert.DoesNotContain("ConnectionToStore", o);
 		Assert.Contains("purchase com.torravo.kidecatssupermarket.characters: unpaid", o);
 		Assert.Contains("BuyCharacters(Clone)/Buy", o);
 		Assert.Contains("Item4/IconPaid", o);
@@ -37,7 +40,7 @@ public class PurchaseTests
 		Play.Run("--seed 1");
 		GooglePlayInAppManager.PaysForTests = true;
 		ChooseRun.Save(1, false, (Pirozhok, CycleCharacterConfigState.NotCompleted), (Pryanik, CycleCharacterConfigState.NotCompleted), (Kompot, CycleCharacterConfigState.NotCompleted));
-		var o = PlayOn.Run("wait 2.5", "tap FullVersion", "wait 0.5", "tap Buy", "wait 0.5", "look");
+		var o = PlayOn.Run("wait 2.5", "tap FullVersion", "wait 0.5", "tap Buy", "wait 1", "look");
 		Assert.Contains("purchase com.torravo.kidecatssupermarket.full: paid", o);
 		Assert.Contains("answers purchase com.torravo.kidecatssupermarket.full (FullVersion, NonConcumableProductData) 169 ₽ success", o);
 		Assert.Contains("banner hidden", o);

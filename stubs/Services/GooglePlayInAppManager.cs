@@ -8,10 +8,11 @@ namespace Store
     {
         // Only a test sets this (cleared by EngineHost.Reset); then purchases are paid.
         public static bool PaysForTests;
+        private static int _run;
 
         static GooglePlayInAppManager()
         {
-            EngineHost.OnReset += () => PaysForTests = false;
+            EngineHost.OnReset += () => { PaysForTests = false; _run++; };
         }
 
         public void Connection()
@@ -19,10 +20,23 @@ namespace Store
             Debug.Log("store connected, owns nothing");
         }
 
+        // The store answers half a second later, as a real store answers after its own screen.
         public void Purchase(string inAppId, Action<bool> onComplete)
         {
-            Debug.Log("purchase " + inAppId + ": " + (PaysForTests ? "paid" : "unpaid"));
-            onComplete(PaysForTests);
+            Debug.Log("purchase " + inAppId + ": asked");
+            float left = 0.5f;
+            int run = _run;
+            Action answer = null;
+            answer = () =>
+            {
+                left -= Time.deltaTime;
+                if (left > 0f && run == _run) return;
+                EngineHost.AfterUpdate -= answer;
+                if (run != _run) return;
+                Debug.Log("purchase " + inAppId + ": " + (PaysForTests ? "paid" : "unpaid"));
+                onComplete(PaysForTests);
+            };
+            EngineHost.AfterUpdate += answer;
         }
     }
 }
