@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using Store;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -31,11 +31,11 @@ namespace DG.Tweening
             _tweens.RemoveAll(t => t.Killed);
         }
 
-        internal static int Kill(object target, bool complete)
+        internal static int Kill(object target)
         {
             int n = 0;
             foreach (var t in _tweens.ToArray())
-                if (!t.Killed && ReferenceEquals(t.Target, target)) { t.Kill(complete); n++; }
+                if (!t.Killed && ReferenceEquals(t.Target, target)) { t.Kill(); n++; }
             return n;
         }
 
@@ -89,7 +89,7 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType = LoopType.Restart) where T : Tween
+        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         {
             t.Loops = loops;
             t.LoopType = loopType;
@@ -98,7 +98,7 @@ namespace DG.Tweening
 
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.Ease = ease; return t; }
         public static T SetSpeedBased<T>(this T t, bool isSpeedBased = true) where T : Tween { t.SpeedBased = isSpeedBased; return t; }
-        public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween { t.Relative = isRelative; return t; }
+        public static T SetRelative<T>(this T t) where T : Tween { t.Relative = true; return t; }
         public static T SetUpdate<T>(this T t, UpdateType updateType) where T : Tween { t.UpdateType = updateType; return t; }
         public static T OnStart<T>(this T t, Action action) where T : Tween { t.onStart = action; return t; }
         public static T OnPlay<T>(this T t, Action action) where T : Tween { t.onPlay = action; return t; }
@@ -181,9 +181,9 @@ namespace DG.Tweening
             return (p1 * 2f + (p2 - p0) * s + (p0 * 2f - p1 * 5f + p2 * 4f - p3) * s2 + (p1 * 3f - p0 - p2 * 3f + p3) * s3) * 0.5f;
         }
 
-        public static int DOKill(this Transform t, bool complete = false)
+        public static int DOKill(this Transform t)
         {
-            return DOTween.Kill(t, complete);
+            return DOTween.Kill(t);
         }
     }
 }

@@ -6,7 +6,7 @@ using Zenject;
 
 namespace Advertisment
 {
-    public enum AdType { Interstitial, Rewarded, Banner }
+    public enum AdType { Interstitial, Rewarded }
 }
 
 public class AdvertismentController : SingletonMonoBehaviour<AdvertismentController>

@@ -14,7 +14,7 @@ public static class EngineHost
     internal static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
     internal static readonly List<Coroutine> _coroutines = new List<Coroutine>();
     internal static readonly List<InvokeTimer> _invokes = new List<InvokeTimer>();
-    private static readonly List<(Object obj, double due)> _destroyQueue = new List<(Object, double)>();
+    private static readonly List<Object> _destroyQueue = new List<Object>();
     internal static int _frame, _assetScope;
     internal static double _time;
 
@@ -60,8 +60,8 @@ public static class EngineHost
             if (!mb._dead && mb._started && mb.isActiveAndEnabled) Lifecycle.Call(mb, "LateUpdate");
         AfterLateUpdate?.Invoke();
         StepCoroutines(true);
-        foreach (var item in _destroyQueue.ToArray())
-            if (item.due <= _time + 1e-6 && _destroyQueue.Remove(item)) DestroyNow(item.obj);
+        foreach (var obj in _destroyQueue.ToArray())
+            if (_destroyQueue.Remove(obj)) DestroyNow(obj);
         SceneManager.LoadPending();
         Input.EndFrame();
     }
@@ -104,9 +104,9 @@ public static class EngineHost
         if (!mb._registered) { mb._registered = true; _behaviours.Add(mb); }
     }
 
-    internal static void QueueDestroy(Object obj, float t)
+    internal static void QueueDestroy(Object obj)
     {
-        if (!_destroyQueue.Exists(i => ReferenceEquals(i.obj, obj))) _destroyQueue.Add((obj, t > 0 ? _time + t : 0));
+        if (!_destroyQueue.Exists(i => ReferenceEquals(i, obj))) _destroyQueue.Add(obj);
     }
 
     internal static void DestroyNow(Object obj)
@@ -158,6 +158,4 @@ public static class EngineHost
 public static class Time
 {
     public static float deltaTime => 1f / 60f;
-    public static float time => (float)EngineHost._time;
-    public static int frameCount => EngineHost._frame;
 }

@@ -10,18 +10,15 @@ public sealed class GameObject : Object
     internal bool _activeSelf = true, _isAsset, _dontDestroy, _registered;
     public Transform transform { get; }
 
-    public GameObject() : this("New Game Object") { }
-    public GameObject(string name, params Type[] components)
+    public GameObject(string name)
     {
         this.name = name;
         _isAsset = EngineHost.InAssetScope;
         transform = new Transform { _go = this };
         _components.Add(transform);
         EngineHost.Register(this);
-        foreach (var t in components) AddComponent(t);
     }
 
-    public GameObject gameObject => this;
     public bool activeSelf => _activeSelf;
     public bool activeInHierarchy => !_dead && _activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -50,7 +47,7 @@ public sealed class GameObject : Object
     public T GetComponent<T>() { foreach (var c in _components) if (c is T t && !c._dead) return t; return default; }
     public Component GetComponent(Type type) { foreach (var c in _components) if (type.IsInstanceOfType(c) && !c._dead) return c; return null; }
     public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in _components) if (c is T t && !c._dead) l.Add(t); return l.ToArray(); }
-    public T GetComponentInChildren<T>(bool includeInactive = false) { var a = GetComponentsInChildren<T>(includeInactive); return a.Length > 0 ? a[0] : default; }
+    public T GetComponentInChildren<T>() { var a = GetComponentsInChildren<T>(); return a.Length > 0 ? a[0] : default; }
     public T[] GetComponentsInChildren<T>(bool includeInactive = false)
     {
         var l = new List<T>();
@@ -73,9 +70,8 @@ public class Component : Object
     public override string name { get => _go.name; set => _go.name = value; }
     public T GetComponent<T>() => _go.GetComponent<T>();
     public Component GetComponent(Type type) => _go.GetComponent(type);
-    public T[] GetComponents<T>() => _go.GetComponents<T>();
-    public T GetComponentInChildren<T>(bool includeInactive = false) => _go.GetComponentInChildren<T>(includeInactive);
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _go.GetComponentsInChildren<T>(includeInactive);
+    public T GetComponentInChildren<T>() => _go.GetComponentInChildren<T>();
+    public T[] GetComponentsInChildren<T>() => _go.GetComponentsInChildren<T>();
 }
 
 public class Behaviour : Component

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public enum KeyCode { None = 0, Escape = 27 }
+public enum KeyCode { Escape = 27 }
 
 public static class Input
 {
@@ -24,14 +24,13 @@ public static class Screen
 {
     public static int width { get; private set; } = 1920;
     public static int height { get; private set; } = 1080;
-    public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+    public static int sleepTimeout { get; set; }
     public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
 }
 
 public static class SleepTimeout
 {
     public const int NeverSleep = -1;
-    public const int SystemSetting = -2;
 }
 
 public enum TouchScreenKeyboardType { Default }
@@ -47,8 +46,8 @@ public class TouchScreenKeyboard
     public static bool visible => Current != null;
     public static TouchScreenKeyboard Current => _last != null && _last.active ? _last : null;
 
-    public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default,
-        bool autocorrection = true, bool multiline = false, bool secure = false)
+    public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType,
+        bool autocorrection, bool multiline, bool secure)
     {
         return _last = new TouchScreenKeyboard { text = text ?? "" };
     }

@@ -10,12 +10,11 @@ public static class Debug
         Console.Out.WriteLine(Regex.Replace(message?.ToString() ?? "Null", "</?color[^>]*>", ""));
     public static void Log(object message) => Write(message);
     public static void LogFormat(string format, params object[] args) => Write(string.Format(format, args));
-    public static void LogWarning(object message) => Write(message);
     public static void LogError(object message) => Write(message);
 }
 
 public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
-public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 public static class Application
 {
@@ -35,7 +34,7 @@ public static class Application
 [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+public sealed class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
 
 public class Collider : Component
 {
@@ -44,7 +43,6 @@ public class Collider : Component
 
 public class BoxCollider : Collider
 {
-    public Vector3 center { get; set; }
     public Vector3 size { get; set; } = Vector3.one;
     public Bounds bounds
     {
@@ -52,7 +50,7 @@ public class BoxCollider : Collider
         {
             var s = transform.lossyScale;
             var abs = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z));
-            return new Bounds(transform.position + Vector3.Scale(s, center), Vector3.Scale(abs, size));
+            return new Bounds(transform.position, Vector3.Scale(abs, size));
         }
     }
 }

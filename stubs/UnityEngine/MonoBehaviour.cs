@@ -11,20 +11,18 @@ public class MonoBehaviour : Behaviour
 {
     internal bool _awoken, _onEnabled, _started, _registered;
 
-    public Coroutine StartCoroutine(IEnumerator routine)
+    public void StartCoroutine(IEnumerator routine)
     {
-        if (!_go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started: '" + name + "' is inactive"); return null; }
+        if (!_go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started: '" + name + "' is inactive"); return; }
         var co = new Coroutine(this, routine);
         EngineHost._coroutines.Add(co);
         co.Step();
-        return co;
     }
 
     public void StopAllCoroutines() { foreach (var co in EngineHost._coroutines) if (co._owner == this) co._done = true; }
 
     public void Invoke(string methodName, float time) => AddInvoke(methodName, time, -1f);
     public void InvokeRepeating(string methodName, float time, float repeatRate) => AddInvoke(methodName, time, repeatRate);
-    public void CancelInvoke() => EngineHost._invokes.RemoveAll(i => i.Owner == this);
     public void CancelInvoke(string methodName) => EngineHost._invokes.RemoveAll(i => i.Owner == this && i.Method.Name == methodName);
 
     private void AddInvoke(string methodName, float time, float rate)
@@ -35,48 +33,39 @@ public class MonoBehaviour : Behaviour
     }
 }
 
-public class YieldInstruction { }
-public sealed class WaitForEndOfFrame : YieldInstruction { }
-public sealed class WaitForSeconds : YieldInstruction
+public sealed class WaitForEndOfFrame { }
+public sealed class WaitForSeconds
 {
     internal readonly float _seconds;
     public WaitForSeconds(float seconds) { _seconds = seconds; }
 }
 
-public sealed class Coroutine : YieldInstruction
+public sealed class Coroutine
 {
-    internal enum Wait { Frame, Seconds, EndOfFrame, Routine }
+    internal enum Wait { Frame, Seconds, EndOfFrame }
     internal readonly MonoBehaviour _owner;
-    private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
+    private readonly IEnumerator _routine;
     internal bool _done;
     internal Wait _wait;
     internal int _frame;
     internal double _due;
-    private Coroutine _waitFor;
 
-    internal Coroutine(MonoBehaviour owner, IEnumerator routine) { _owner = owner; _stack.Push(routine); }
+    internal Coroutine(MonoBehaviour owner, IEnumerator routine) { _owner = owner; _routine = routine; }
 
     internal bool Ready(bool endOfFrame) => !_done && (endOfFrame ? _wait == Wait.EndOfFrame
-        : _wait == Wait.Routine ? _waitFor._done
         : _wait != Wait.EndOfFrame && _frame < EngineHost._frame && (_wait == Wait.Frame || EngineHost._time + 1e-6 >= _due));
 
     internal void Step()
     {
-        while (!_done)
+        if (_done) return;
+        if (!_routine.MoveNext()) { _done = true; return; }
+        if (_done) return;
+        _frame = EngineHost._frame;
+        switch (_routine.Current)
         {
-            if (_stack.Count == 0) { _done = true; return; }
-            var top = _stack.Peek();
-            if (!top.MoveNext()) { _stack.Pop(); continue; }
-            if (_done) return;
-            _frame = EngineHost._frame;
-            switch (top.Current)
-            {
-                case WaitForSeconds w: _wait = Wait.Seconds; _due = EngineHost._time + w._seconds; return;
-                case WaitForEndOfFrame _: _wait = Wait.EndOfFrame; return;
-                case IEnumerator nested: _stack.Push(nested); continue;
-                case Coroutine c: if (c._done) continue; _wait = Wait.Routine; _waitFor = c; return;
-                default: _wait = Wait.Frame; return;
-            }
+            case WaitForSeconds w: _wait = Wait.Seconds; _due = EngineHost._time + w._seconds; return;
+            case WaitForEndOfFrame _: _wait = Wait.EndOfFrame; return;
+            default: _wait = Wait.Frame; return;
         }
     }
 }
@@ -102,10 +91,8 @@ internal static class Lifecycle
 
     internal static void Call(MonoBehaviour mb, MethodInfo m)
     {
-        object result;
-        try { result = m.Invoke(mb, null); }
+        try { m.Invoke(mb, null); }
         catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
-        if (result is IEnumerator routine) mb.StartCoroutine(routine);
     }
 
     internal static void AwakeAndEnable(MonoBehaviour mb)

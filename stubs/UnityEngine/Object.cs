@@ -19,16 +19,14 @@ public class Object
         return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
     }
     public static bool operator !=(Object a, Object b) => !(a == b);
-    public static implicit operator bool(Object o) => o != null;
     public override bool Equals(object other) => other is Object o ? this == o : other == null && _dead;
     public override int GetHashCode() => base.GetHashCode();
     public override string ToString() => name + " (" + GetType().Name + ")";
 
     public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null);
     public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent);
-    public static Object Instantiate(Object original) => Cloner.Clone(original, null);
 
-    public static void Destroy(Object obj, float t = 0f) { if (obj != null) EngineHost.QueueDestroy(obj, t); }
+    public static void Destroy(Object obj) { if (obj != null) EngineHost.QueueDestroy(obj); }
     public static void DestroyImmediate(Object obj) { if (obj != null) EngineHost.DestroyNow(obj); }
 
     public static void DontDestroyOnLoad(Object target)
@@ -51,7 +49,6 @@ public class Object
 
 public class ScriptableObject : Object
 {
-    public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
     public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)Activator.CreateInstance(type, true);
 }
 

@@ -13,28 +13,22 @@ public static class PlayerPrefs
 
     public static string FilePath
     {
-        get => _filePath;
         set
         {
             _filePath = value;
             _values.Clear();
             if (value == null || !File.Exists(value)) return;
             foreach (var p in JObject.Parse(File.ReadAllText(value)).Properties())
-                _values[p.Name] = p.Value.Type == JTokenType.Integer ? (int)p.Value
-                    : p.Value.Type == JTokenType.Float ? (float)p.Value : (object)(string)p.Value;
+                _values[p.Name] = p.Value.Type == JTokenType.Integer ? (int)p.Value : (object)(string)p.Value;
         }
     }
 
-    public static int GetInt(string key, int defaultValue = 0) => _values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-    public static float GetFloat(string key, float defaultValue = 0f) => _values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
+    public static int GetInt(string key, int defaultValue) => _values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
     public static string GetString(string key, string defaultValue = "") => _values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
     public static bool HasKey(string key) => _values.ContainsKey(key);
 
     public static void SetInt(string key, int value) => Set(key, value);
-    public static void SetFloat(string key, float value) => Set(key, value);
     public static void SetString(string key, string value) => Set(key, value ?? "");
-    public static void DeleteKey(string key) { _values.Remove(key); Save(); }
-    public static void DeleteAll() { _values.Clear(); Save(); }
 
     public static void Save()
     {

@@ -14,7 +14,6 @@ public class Transform : Component, IEnumerable
     public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
     public Vector3 localScale { get => _localScale; set => _localScale = value; }
     public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
-    public Quaternion rotation { get => _localRotation; set => _localRotation = value; }
     public Vector3 localEulerAngles { get => _localRotation.eulerAngles; set => _localRotation = Quaternion.Euler(value); }
     public Vector3 lossyScale => _parent == null ? _localScale : Vector3.Scale(_parent.lossyScale, _localScale);
 
@@ -24,10 +23,9 @@ public class Transform : Component, IEnumerable
         set => _localPosition = _parent == null ? value : Divide(value - _parent.position, _parent.lossyScale);
     }
 
-    public Transform parent { get => _parent; set => SetParent(value, true); }
+    public Transform parent => _parent;
     public Transform root => _parent == null ? this : _parent.root;
     public int childCount => _children.Count;
-    public Transform GetChild(int index) => _children[index];
 
     public void SetParent(Transform p, bool worldPositionStays = true)
     {
@@ -55,17 +53,6 @@ public class Transform : Component, IEnumerable
         _localPosition = t._localPosition;
         _localScale = t._localScale;
         _localRotation = t._localRotation;
-    }
-
-    public Transform Find(string path)
-    {
-        var t = this;
-        foreach (var part in path.Split('/'))
-        {
-            t = t._children.Find(c => c.name == part);
-            if (t == null) return null;
-        }
-        return t;
     }
 
     public IEnumerator GetEnumerator() => new List<Transform>(_children).GetEnumerator();

@@ -49,10 +49,10 @@ namespace Zenject
 
         public DiContainer Container { get; private set; }
 
-        // Like a ZenjectBinding: the instance under its concrete type (or contractType), with an id.
-        public void AddBinding(Component component, object id = null, Type contractType = null)
+        // Like a ZenjectBinding: the instance under its concrete type, with an id.
+        public void AddBinding(Component component, object id = null)
         {
-            _bindings.Add((component, id, contractType ?? component.GetType()));
+            _bindings.Add((component, id, component.GetType()));
         }
 
         public void Run()

@@ -39,19 +39,9 @@ namespace Zenject
             return binding;
         }
 
-        public void BindInstance(object instance, object id = null)
-        {
-            Bind(instance.GetType()).WithId(id).FromInstance(instance);
-        }
-
         public T Resolve<T>()
         {
             return (T)Resolve(typeof(T), null, false, null);
-        }
-
-        public T TryResolve<T>()
-        {
-            return (T)Resolve(typeof(T), null, true, null);
         }
 
         private object Resolve(Type type, object id, bool optional, object target)
@@ -102,9 +92,9 @@ namespace Zenject
             return target == null ? "(resolve call)" : target.GetType().Name;
         }
 
-        public void Inject(object obj, IEnumerable<object> extraArgs = null)
+        public void Inject(object obj)
         {
-            Inject(obj, new Args(extraArgs));
+            Inject(obj, new Args(null));
         }
 
         private void Inject(object obj, Args args)
@@ -144,19 +134,10 @@ namespace Zenject
 
         private object[] Parameters(MethodBase method, Args args, object target)
         {
-            return method.GetParameters().Select(p =>
-            {
-                var inject = p.GetCustomAttribute<InjectAttribute>() ?? new InjectAttribute();
-                if (!p.HasDefaultValue)
-                    return Get(p.ParameterType, inject, args, target);
-                if (inject.Id == null && args.Take(p.ParameterType, out var value))
-                    return value;
-                value = Lookup(p.ParameterType, inject.Id);
-                return value == Missing ? p.DefaultValue : value;
-            }).ToArray();
+            return method.GetParameters().Select(p => Get(p.ParameterType, new InjectAttribute(), args, target)).ToArray();
         }
 
-        public T Instantiate<T>(IEnumerable<object> extraArgs = null)
+        public T Instantiate<T>(IEnumerable<object> extraArgs)
         {
             var args = new Args(extraArgs);
             var obj = Construct(typeof(T), args);
@@ -164,12 +145,10 @@ namespace Zenject
             return (T)obj;
         }
 
-        // The constructor marked [Inject], else the public one with the most parameters.
+        // The public constructor with the most parameters.
         internal object Construct(Type type, Args args)
         {
-            var constructors = type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            var constructor = constructors.FirstOrDefault(c => c.IsDefined(typeof(InjectAttribute)))
-                ?? constructors.Where(c => c.IsPublic).OrderByDescending(c => c.GetParameters().Length).First();
+            var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First();
             return constructor.Invoke(BindingFlags.DoNotWrapExceptions, null, Parameters(constructor, args, type), null);
         }
 

@@ -16,7 +16,6 @@ public class tk2dUIScrollableArea : MonoBehaviour
     public float ContentLength
     {
         get { return _contentLength; }
-        set { _contentLength = value; Place(); }
     }
 
     public float VisibleAreaLength

@@ -4,21 +4,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement;
 
-public struct Scene
-{
-    public string name { get; internal set; }
-}
-
 public static class SceneManager
 {
     private static readonly Dictionary<string, Action> _builders = new Dictionary<string, Action>();
-    private static string _active = "", _pending;
+    private static string _pending;
 
     public static void RegisterScene(string name, Action build) => _builders[name] = build;
     public static void LoadScene(string sceneName) => _pending = sceneName;
-    public static Scene GetActiveScene() => new Scene { name = _active };
 
-    internal static void ResetState() { _active = ""; _pending = null; }
+    internal static void ResetState() { _pending = null; }
 
     internal static void LoadPending()
     {
@@ -33,7 +27,6 @@ public static class SceneManager
         foreach (var go in EngineHost.SceneObjects)
             if (go.transform.parent == null && !go._dontDestroy) Object.DestroyImmediate(go);
         Console.Out.WriteLine("scene " + name);
-        _active = name;
         build();
     }
 }
