@@ -10,6 +10,8 @@ public class PurchaseTests
 {
 	static T Get<T>() => ProjectContext.Container.Resolve<T>();
 
+	static string Id(InAppProduct p) => Get<InAppDictionary>().GetObject(p).InAppId;
+
 	static void Own(InAppProduct? p)
 	{
 		if (p != null) Get<InAppDictionary>().GetObject<NonConcumableProductData>(p.Value).IsPurchased.Value = true;
@@ -23,7 +25,7 @@ public class PurchaseTests
 		Assert.Contains("ConnectionToStore(Clone)/Screen", o);
 		o = PlayOn.Run("wait 0.6", "look");
 		Assert.DoesNotContain("ConnectionToStore", o);
-		Assert.Contains("purchase com.torravo.kidecatssupermarket.characters: unpaid", o);
+		Assert.Contains("purchase " + Id(InAppProduct.Characters) + ": unpaid", o);
 		Assert.Contains("BuyCharacters(Clone)/Buy", o);
 		Assert.Contains("Item4/IconPaid", o);
 		Assert.DoesNotContain("answers purchase", o);
@@ -41,8 +43,8 @@ public class PurchaseTests
 		GooglePlayInAppManager.PaysForTests = true;
 		ChooseRun.Save(1, false, (Pirozhok, CycleCharacterConfigState.NotCompleted), (Pryanik, CycleCharacterConfigState.NotCompleted), (Kompot, CycleCharacterConfigState.NotCompleted));
 		var o = PlayOn.Run("wait 2.5", "tap FullVersion", "wait 0.5", "tap Buy", "wait 1", "look");
-		Assert.Contains("purchase com.torravo.kidecatssupermarket.full: paid", o);
-		Assert.Contains("answers purchase com.torravo.kidecatssupermarket.full (FullVersion, NonConcumableProductData) 169 ₽ success", o);
+		Assert.Contains("purchase " + Id(InAppProduct.FullVersion) + ": paid", o);
+		Assert.Contains("answers purchase " + Id(InAppProduct.FullVersion) + " (FullVersion, NonConcumableProductData) 169 ₽ success", o);
 		Assert.Contains("banner hidden", o);
 		var menu = o.Substring(o.LastIndexOf("MainMenu/Title"));
 		Assert.DoesNotContain("BuyFullVersion", menu);
@@ -100,6 +102,6 @@ public class PurchaseTests
 		Play.Run("");
 		var d = Get<InAppDictionary>();
 		Assert.Equal(new[] { InAppProduct.FullVersion, InAppProduct.Characters, InAppProduct.Shelves }, d.GetProductIdArray().Select(i => d.GetDataByInAppId(i).InApp));
-		Assert.Null(d.GetDataByInAppId("com.torravo.kidecatssupermarket"));
+		Assert.Null(d.GetDataByInAppId(Id(InAppProduct.FullVersion) + ".unknown"));
 	}
 }
