@@ -31,12 +31,10 @@ namespace DG.Tweening
             _tweens.RemoveAll(t => t.Killed);
         }
 
-        internal static int Kill(object target)
+        internal static void Kill(object target)
         {
-            int n = 0;
             foreach (var t in _tweens.ToArray())
-                if (!t.Killed && ReferenceEquals(t.Target, target)) { t.Kill(); n++; }
-            return n;
+                if (!t.Killed && ReferenceEquals(t.Target, target)) t.Kill();
         }
 
         public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
@@ -181,9 +179,9 @@ namespace DG.Tweening
             return (p1 * 2f + (p2 - p0) * s + (p0 * 2f - p1 * 5f + p2 * 4f - p3) * s2 + (p1 * 3f - p0 - p2 * 3f + p3) * s3) * 0.5f;
         }
 
-        public static int DOKill(this Transform t)
+        public static void DOKill(this Transform t)
         {
-            return DOTween.Kill(t);
+            DOTween.Kill(t);
         }
     }
 }

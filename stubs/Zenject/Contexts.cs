@@ -1,5 +1,4 @@
 // Zenject replacement: installers and the host-facing project and scene contexts.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -45,14 +44,14 @@ namespace Zenject
     {
         public List<MonoInstaller> Installers = new List<MonoInstaller>();
 
-        private readonly List<(Component component, object id, Type contract)> _bindings = new List<(Component, object, Type)>();
+        private readonly List<(Component component, object id)> _bindings = new List<(Component, object)>();
 
         public DiContainer Container { get; private set; }
 
         // Like a ZenjectBinding: the instance under its concrete type, with an id.
         public void AddBinding(Component component, object id = null)
         {
-            _bindings.Add((component, id, component.GetType()));
+            _bindings.Add((component, id));
         }
 
         public void Run()
@@ -60,7 +59,7 @@ namespace Zenject
             var sleeping = SceneObjects().Where(o => o.transform.parent == null && !o.activeSelf).ToList();
             Container = new DiContainer(ProjectContext.Container);
             foreach (var binding in _bindings)
-                Container.Bind(binding.contract).WithId(binding.id).FromInstance(binding.component);
+                Container.Bind(binding.component.GetType()).WithId(binding.id).FromInstance(binding.component);
             Container.Install(Installers);
             foreach (var gameObject in SceneObjects())
                 foreach (var behaviour in gameObject.GetComponents<MonoBehaviour>())
