@@ -268,7 +268,7 @@ public class ChooseCharacterController : MonoBehaviour
 		var randomCharacter = _charactersOnScene
 			.FindAll(obj => !obj.InMoveBetweenShelves && !obj.MovementRestriction).GetRandomItem();
 
-		randomCharacter.MoveToNewShelf(freeShelf);
+		randomCharacter?.MoveToNewShelf(freeShelf);
 	}
 
 	public void MoveSadCatToAnotherShelf(GameplayCharacterController character)

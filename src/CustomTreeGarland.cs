@@ -34,25 +34,30 @@ public class CustomTreeGarland : AbstractCustomTreeItem
 
     protected override void ItemSet(CustomTreeGettingObject obj)
     {
+        // A return move still running would carry the garland off the spot it was hung on.
+        transform.DOKill();
         obj.SetItem(transform, this);
         ChangeSprite();
     }
 
     /// <summary>
     /// The drag component is disabled while its uiItem is swapped and re-enabled after, so it never
-    /// runs bound to the hidden item.
+    /// runs bound to the hidden item. Fades still running from an earlier swap are killed first, so
+    /// their completion cannot hide the sprite shown now.
     /// </summary>
     void ChangeSprite()
     {
+        fadeEffects.ForEach(fade => fade.Kill());
+        fadeEffects.Clear();
         if (onTree)
         {
             dragComponent.enabled = false;
             // The faded-out sprite is deactivated only when its 0.5 s fade completes, so both
             // sprites overlap briefly.
-            DOTween.ToAlpha(() => defaltSprite.color, x => defaltSprite.color = x, 0, 0.5f).
-                OnComplete(() => defaltSprite.gameObject.SetActive(false));
+            fadeEffects.Add(DOTween.ToAlpha(() => defaltSprite.color, x => defaltSprite.color = x, 0, 0.5f).
+                OnComplete(() => defaltSprite.gameObject.SetActive(false)));
             onTreeSprite.gameObject.SetActive(true);
-            DOTween.ToAlpha(() => onTreeSprite.color, x => onTreeSprite.color = x, 1, 0.5f);
+            fadeEffects.Add(DOTween.ToAlpha(() => onTreeSprite.color, x => onTreeSprite.color = x, 1, 0.5f));
             NewUiItem(onTreeItem);
             dragComponent.uiItem = onTreeItem;
             dragComponent.enabled = true;
@@ -62,9 +67,9 @@ public class CustomTreeGarland : AbstractCustomTreeItem
         {
             dragComponent.enabled = false;
             defaltSprite.gameObject.SetActive(true);
-            DOTween.ToAlpha(() => defaltSprite.color, x => defaltSprite.color = x, 1, 0.5f);
-            DOTween.ToAlpha(() => onTreeSprite.color, x => onTreeSprite.color = x, 0, 0.5f).
-                OnComplete(() => onTreeSprite.gameObject.SetActive(false));
+            fadeEffects.Add(DOTween.ToAlpha(() => defaltSprite.color, x => defaltSprite.color = x, 1, 0.5f));
+            fadeEffects.Add(DOTween.ToAlpha(() => onTreeSprite.color, x => onTreeSprite.color = x, 0, 0.5f).
+                OnComplete(() => onTreeSprite.gameObject.SetActive(false)));
             // Leaving the tree resets local rotation to zero over 1 s.
             transform.DOLocalRotate(Vector3.zero, 1);
             NewUiItem(defaltItem);

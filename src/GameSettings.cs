@@ -78,7 +78,7 @@ public class GameSettings
         }
     }
     private static SerializedPrefsInt _lastPushShowShoppingCycle;
-    private const string _lastPushShowShoppingCyclePrefsName = "Common.CompleteShoppingCycles";
+    private const string _lastPushShowShoppingCyclePrefsName = "Common.LastPushShowShoppingCycle";
     public static int LastPushShowShoppingCycle
     {
         get

@@ -11,6 +11,10 @@ public class TreeTests
 		Assert.Contains("TreeBig/Tree/Ball (0, 0)", o);
 		Assert.Contains("TreeBig/Tree/Garland/OnTree (-1, 2)", o);
 		Assert.Contains("TreeBig/Toys/Bell", o);
+		// Taken off and hung again at once: the earlier fades and the return move don't undo it.
+		o = PlayOn.Run("drag OnTree 20 0", "drag Default -1 2", "drag Ball 20 0", "drag Ball 0 0", "wait 1.5", "look");
+		Assert.Contains("TreeBig/Tree/Garland/OnTree (-1, 2)", o);
+		Assert.Contains("TreeBig/Tree/Ball (0, 0)", o);
 		o = PlayOn.Run("drag Star 30 0", "wait 0.2", "tap Save", "drag Ball 3 3", "wait 3", "tap TreeButton", "wait 3", "look");
 		Assert.Contains("no draggable Ball", o);
 		Assert.Contains("scene ChooseCharacter", o);
