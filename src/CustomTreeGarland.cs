@@ -34,8 +34,6 @@ public class CustomTreeGarland : AbstractCustomTreeItem
 
     protected override void ItemSet(CustomTreeGettingObject obj)
     {
-        // A return move still running would carry the garland off the spot it was hung on.
-        transform.DOKill();
         obj.SetItem(transform, this);
         ChangeSprite();
     }

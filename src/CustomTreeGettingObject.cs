@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +9,8 @@ public abstract class CustomTreeGettingObject : MonoBehaviour
 {
     public void SetItem(Transform obj, AbstractCustomTreeItem item)
     {
+        // A return move still running would carry the item off the spot it was hung on.
+        obj.DOKill();
         // Reparent before ChangeObject so the subclass already sees the item as its child.
         obj.SetParent(transform);
 

@@ -13,8 +13,6 @@ public class CustomTreeToy : AbstractCustomTreeItem
 
     protected override void ItemSet(CustomTreeGettingObject obj)
     {
-        // A return move still running would carry the toy off the spot it was hung on.
-        transform.DOKill();
         obj.SetItem(transform, this);
     }
 
