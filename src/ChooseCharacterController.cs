@@ -590,12 +590,12 @@ public class ChooseCharacterController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Timeline: a DelayStart wait, then way1 over 3 s with shrinking from 1.5 s into it. The doors
+	/// Timeline: a delayStart wait, then way1 over 3 s with shrinking from 1.5 s into it. The doors
 	/// open at 3 s and close 1.5 s later, way2 starts at 3.7 s, and input unlocks about 3 s after
 	/// that.
 	/// </summary>
-	IEnumerator MoveCharOut(BaseCharacterController character, Transform SelectedCharacter, Action onComplete,
-		float DelayStart = 1f)
+	IEnumerator MoveCharOut(BaseCharacterController character, Transform selectedCharacter, Action onComplete,
+		float delayStart = 1f)
 	{
 		LockTree();
 		LockPanel();
@@ -603,14 +603,14 @@ public class ChooseCharacterController : MonoBehaviour
 		LockCharacters();
 		LockButtonsUnlockShelves();
 
-		SelectedCharacter.transform.SetParent(wpsParent);
-		SelectedCharacter.transform.position = startPoint.position;
+		selectedCharacter.SetParent(wpsParent);
+		selectedCharacter.position = startPoint.position;
 		// The panel is locked again one frame later so it stays locked whatever changed it during
 		// that frame.
 		yield return new WaitForEndOfFrame();
 		LockPanel();
-		yield return new WaitForSeconds(DelayStart);
-		SelectedCharacter.DOLocalPath(TransformsToPositions(way1), 3, PathType.CatmullRom).OnStart(() =>
+		yield return new WaitForSeconds(delayStart);
+		selectedCharacter.DOLocalPath(TransformsToPositions(way1), 3, PathType.CatmullRom).OnStart(() =>
 		{
 			character.StartWalk(6);
 		}).SetEase(Ease.Linear).OnComplete(() =>
@@ -618,27 +618,27 @@ public class ChooseCharacterController : MonoBehaviour
 			character.StopWalk();
 		});
 		yield return new WaitForSeconds(1.5f);
-		SelectedCharacter.DOScale(0.8f, 1.5f).SetEase(Ease.Linear);
+		selectedCharacter.DOScale(0.8f, 1.5f).SetEase(Ease.Linear);
 		yield return new WaitForSeconds(1.5f);
 		SoundManager.PlaySound(doorSound);
 		// Each door slides open over 1.5 s and then back to -0.75. The door sound plays on both
 		// opening and closing.
-		doors[0].DOLocalMoveX(-6f, 1.5f).OnComplete((() =>
+		doors[0].DOLocalMoveX(-6f, 1.5f).OnComplete(() =>
 		{
 			doors[0].DOLocalMoveX(-0.75f, 1.5f);
 			SoundManager.PlaySound(doorSound);
-		}));
+		});
 		doors[1].DOLocalMoveX(4.6f, 1.5f)
 			.OnComplete(() => { doors[1].DOLocalMoveX(-0.75f, 1.5f); });
 
 		yield return new WaitForSeconds(0.7f);
-		SelectedCharacter.DOLocalPath(TransformsToPositions(way2), 2, PathType.CatmullRom).OnStart(() =>
+		selectedCharacter.DOLocalPath(TransformsToPositions(way2), 2, PathType.CatmullRom).OnStart(() =>
 		{
 			character.StartWalk(3);
-		}).SetEase(Ease.Linear).OnComplete((() =>
+		}).SetEase(Ease.Linear).OnComplete(() =>
 		{
 			character.StopWalk();
-		}));
+		});
 		yield return new WaitForSeconds(3);
 
 		UnlockTree();

@@ -81,9 +81,9 @@ public class CycleCharacterConfigHolder : ScriptableObject
     /// </summary>
     GameplayCycle GetNewCycle(int cycleNumber)
     {
-        var _newConfig = _predefinedCycles.Find(obj => obj.CycleNumber == cycleNumber);
+        var newConfig = _predefinedCycles.Find(obj => obj.CycleNumber == cycleNumber);
 
-        if (_newConfig == null)
+        if (newConfig == null)
         {
             // The random build filters against the current cycle, so it must be loaded first to
             // exclude characters already in it.
@@ -92,32 +92,30 @@ public class CycleCharacterConfigHolder : ScriptableObject
                 LoadCycle();
             }
 
-            var _freeChar = _characterConfigHolder.CharactersConfigs.FindAll(obj3 =>
-                   obj3.BaseStatus == CharacterStatus.Free).FindAll(obj => (_currentGameplayCycle.CycleCharactersConfig.IsNullOrEmpty()
+            var freeChar = _characterConfigHolder.CharactersConfigs.FindAll(obj =>
+                   obj.BaseStatus == CharacterStatus.Free).FindAll(obj => (_currentGameplayCycle.CycleCharactersConfig.IsNullOrEmpty()
                    || !_currentGameplayCycle.CycleCharactersConfig.Any(obj2 => obj2.Character == obj.Character))).GetRandomItem();
 
-            var _adsChars = _characterConfigHolder.CharactersConfigs.FindAll(obj3 =>
-                   obj3.BaseStatus == CharacterStatus.Ads).FindAll(obj => (_currentGameplayCycle.CycleCharactersConfig.IsNullOrEmpty()
-                   || !_currentGameplayCycle.CycleCharactersConfig.Any(obj2 => obj2.Character == obj.Character))).OrderBy(obj4 => UnityEngine.Random.Range(0f, 1f)).Take(3).ToList();
+            var adsChars = _characterConfigHolder.CharactersConfigs.FindAll(obj =>
+                   obj.BaseStatus == CharacterStatus.Ads).FindAll(obj => (_currentGameplayCycle.CycleCharactersConfig.IsNullOrEmpty()
+                   || !_currentGameplayCycle.CycleCharactersConfig.Any(obj2 => obj2.Character == obj.Character))).OrderBy(obj => UnityEngine.Random.Range(0f, 1f)).Take(3).ToList();
 
-            var _inappChar = _characterConfigHolder.CharactersConfigs.FindAll(obj3 =>
-                   obj3.BaseStatus == CharacterStatus.InApp).FindAll(obj => (_currentGameplayCycle.CycleCharactersConfig.IsNullOrEmpty()
+            var inappChar = _characterConfigHolder.CharactersConfigs.FindAll(obj =>
+                   obj.BaseStatus == CharacterStatus.InApp).FindAll(obj => (_currentGameplayCycle.CycleCharactersConfig.IsNullOrEmpty()
                    || !_currentGameplayCycle.CycleCharactersConfig.Any(obj2 => obj2.Character == obj.Character))).GetRandomItem();
 
             List<CycleCharacterConfig> cycleConfig = new List<CycleCharacterConfig>();
 
-            cycleConfig.Add(new CycleCharacterConfig(_freeChar.Character));
-            _adsChars.ForEach(obj => cycleConfig.Add(new CycleCharacterConfig(obj.Character)));
-            cycleConfig.Add(new CycleCharacterConfig(_inappChar.Character));
+            cycleConfig.Add(new CycleCharacterConfig(freeChar.Character));
+            adsChars.ForEach(obj => cycleConfig.Add(new CycleCharacterConfig(obj.Character)));
+            cycleConfig.Add(new CycleCharacterConfig(inappChar.Character));
 
             // A random cycle always gets the default cycle number 1, whatever cycleNumber was
             // asked for.
-            var _randomConfig = new GameplayCycle(cycleConfig);
-
-            return _randomConfig;
+            return new GameplayCycle(cycleConfig);
         }
 
-        return _newConfig;
+        return newConfig;
     }
 
     /// <summary>

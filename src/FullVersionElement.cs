@@ -15,10 +15,10 @@ public class FullVersionElement : MonoBehaviour
     /// </summary>
     private void Calculate()
     {
-        NonConcumableProductData _data = _inappDictionary.GetObject<NonConcumableProductData>(InAppProduct.FullVersion);
-        bool _isPurchased = _data.IsPurchased.Value;
+        NonConcumableProductData data = _inappDictionary.GetObject<NonConcumableProductData>(InAppProduct.FullVersion);
+        bool isPurchased = data.IsPurchased.Value;
 
-        if (_isPurchased == true)
+        if (isPurchased)
             gameObject.SetActive(false);
     }
 

@@ -93,9 +93,9 @@ public class SimpleSpawner : MonoBehaviour
     }
     protected virtual void ReleaseFirstChunk()
     {
-        var _firstChunk = _spawnedObjects.First();
-        _spawnedObjects.Remove(_firstChunk);
-        _firstChunk.Release();
+        var firstChunk = _spawnedObjects.First();
+        _spawnedObjects.Remove(firstChunk);
+        firstChunk.Release();
     }
 
     /// <summary>
@@ -106,17 +106,17 @@ public class SimpleSpawner : MonoBehaviour
     {
         if (_spawnedObjects.Count > 0)
         {
-            SimpleSpawnObject _firstChunk = _spawnedObjects.First();
-            SimpleSpawnObject _lastChunk = _spawnedObjects.Last();
+            SimpleSpawnObject firstChunk = _spawnedObjects.First();
+            SimpleSpawnObject lastChunk = _spawnedObjects.Last();
 
-            if (_firstChunk.NextSpawnPoint.x < _cameraLeftPoint.position.x)
+            if (firstChunk.NextSpawnPoint.x < _cameraLeftPoint.position.x)
             {
                 ReleaseFirstChunk();
             }
 
             if (!_spawnStopped)
             {
-                if (_lastChunk.NextSpawnPoint.x - _cameraRightPoint.position.x < 1f)
+                if (lastChunk.NextSpawnPoint.x - _cameraRightPoint.position.x < 1f)
                 {
                     SpawnNextChunk();
                 }

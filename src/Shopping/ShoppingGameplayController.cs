@@ -263,7 +263,7 @@ namespace Shopping
 
             // The cash desk is told only after both the camera and the character have arrived,
             // whichever finishes last.
-            bool tweener1Completed = false, tweener2Completed = false;
+            bool cameraMoveCompleted = false, characterMoveCompleted = false;
 
             DOTween.To(() => _mainCamera.localPosition.x,
                     newValue => _mainCamera.localPosition = new Vector3(Mathf.Round(newValue * 100f) / 100f, _mainCamera.localPosition.y, _mainCamera.localPosition.z),
@@ -272,8 +272,8 @@ namespace Shopping
                 .OnComplete(() =>
                 {
                     SoundManager.PlaySound(toCashDeskVoiceLines.GetRandomItem(), string.Empty, null);
-                    tweener1Completed = true;
-                    if (tweener1Completed && tweener2Completed)
+                    cameraMoveCompleted = true;
+                    if (cameraMoveCompleted && characterMoveCompleted)
                     {
                         _cashDesk.PlayerMoveToCashDeskComplete();
                     }
@@ -283,9 +283,9 @@ namespace Shopping
                 .OnStart(() => _character.CharacterAnimationController.StartWalk(_moveSpeed)).SetSpeedBased(true).SetEase(Ease.Linear)
                 .OnComplete(() =>
                 {
-                    tweener2Completed = true;
+                    characterMoveCompleted = true;
                     _character.CharacterAnimationController.StopWalk();
-                    if (tweener1Completed && tweener2Completed)
+                    if (cameraMoveCompleted && characterMoveCompleted)
                     {
                         _cashDesk.PlayerMoveToCashDeskComplete();
                     }

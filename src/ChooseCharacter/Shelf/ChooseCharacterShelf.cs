@@ -175,9 +175,7 @@ namespace ChooseCharacter.Shelf
 		public Transform GetPositionProduct(int idProduct)
 		{
 			// First throws if no product on the shelf has this id.
-			var product = _productsOnShelf.Where(a => a.ProductID == idProduct).First();
-			var position = product.transform;
-			return position;
+			return _productsOnShelf.Where(a => a.ProductID == idProduct).First().transform;
 		}
 	}
 }
