@@ -50,7 +50,7 @@ public abstract class AbstractCustomTreeItem : MonoBehaviour
 
     protected abstract void ItemReturn();
 
-    public abstract void SetToy(bool onTree, Vector3 setPositon, Transform parent);
+    public abstract void SetToy(bool onTree, Vector3 setPosition, Transform parent);
 
     public virtual void DisableEditing()
     {

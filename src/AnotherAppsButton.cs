@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AnotherAppsButton : AbstractButton
 {
-    private const string PublucherURL = "https://play.google.com/store/apps/dev?id=0000000000000000000";
+    private const string PublisherURL = "https://play.google.com/store/apps/dev?id=0000000000000000000";
 
     protected override void ButtonAction()
     {
@@ -23,7 +23,7 @@ public class AnotherAppsButton : AbstractButton
         if (Application.platform == RuntimePlatform.Android ||
             Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            Application.OpenURL(PublucherURL);
+            Application.OpenURL(PublisherURL);
         }
     }
 }

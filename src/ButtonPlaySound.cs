@@ -5,7 +5,7 @@ using Zenject;
 /// Button that plays a click sound and loads the level chosen in the inspector.
 /// </summary>
 public class ButtonPlaySound : AbstractButton {
-    [Inject] private readonly LevelChanger levelCanger;
+    [Inject] private readonly LevelChanger levelChanger;
 
     [SerializeField] private LevelId _levelId;
 
@@ -22,6 +22,6 @@ public class ButtonPlaySound : AbstractButton {
     /// Virtual so subclasses can replace the level load while keeping the sound.
     /// </summary>
     protected virtual void LoadLevel() {
-        levelCanger.StartLoadLevel(_levelId);
+        levelChanger.StartLoadLevel(_levelId);
     }
 }

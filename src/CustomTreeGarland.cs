@@ -80,7 +80,7 @@ public class CustomTreeGarland : AbstractCustomTreeItem
     /// Restores a garland from saved state. Zero-length fades apply the look at once instead of
     /// animating.
     /// </summary>
-    public override void SetToy(bool onTree, Vector3 setPositon, Transform parent)
+    public override void SetToy(bool onTree, Vector3 setPosition, Transform parent)
     {
         this.onTree = onTree;
 
@@ -115,7 +115,7 @@ public class CustomTreeGarland : AbstractCustomTreeItem
 
         // Position and scale are set after reparenting, so they are relative to the new parent and
         // the garland takes the parent's scale.
-        transform.localPosition = setPositon;
+        transform.localPosition = setPosition;
         transform.localScale = transform.parent.localScale;
 
         // HomePosition is read after placement, so a later return moves back to this restored

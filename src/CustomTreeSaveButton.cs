@@ -5,7 +5,7 @@ public class CustomTreeSaveButton : AbstractButton
     public CustomTreeController currentController;
 
     [Inject]
-    readonly LevelChanger levelCanger;
+    readonly LevelChanger levelChanger;
 
     [UnityEngine.SerializeField]
     private LevelId _levelId;
@@ -21,6 +21,6 @@ public class CustomTreeSaveButton : AbstractButton
     }
 
     protected virtual void LoadLevel() {
-        levelCanger.StartLoadLevel(_levelId, fadeAnimation: true);
+        levelChanger.StartLoadLevel(_levelId, fadeAnimation: true);
     }
 }

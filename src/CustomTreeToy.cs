@@ -19,7 +19,7 @@ public class CustomTreeToy : AbstractCustomTreeItem
     /// <summary>
     /// Rotation is reset only when placed on the tree. Off-tree toys keep their rotation.
     /// </summary>
-    public override void SetToy(bool onTree, Vector3 setPositon, Transform parent)
+    public override void SetToy(bool onTree, Vector3 setPosition, Transform parent)
     {
         this.onTree = onTree;
 
@@ -30,7 +30,7 @@ public class CustomTreeToy : AbstractCustomTreeItem
             transform.localRotation = Quaternion.Euler(Vector3.zero);
         }
 
-        transform.localPosition = setPositon;
+        transform.localPosition = setPosition;
         // Unlike the garland, HomePosition is taken before the scale change, which does not affect
         // world position.
         HomePosition = transform.position;

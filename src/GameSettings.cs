@@ -41,23 +41,23 @@ public class GameSettings
             _completedGameplayCycles.Value = value;
         }
     }
-    private static SerializedPrefsInt _compleredShoppingCycles;
-    private const string _compleredShoppingCyclesPrefsName = "Common.CompletedShoppingCycles"; 
+    private static SerializedPrefsInt _completedShoppingCycles;
+    private const string _completedShoppingCyclesPrefsName = "Common.CompletedShoppingCycles"; 
     /// <summary>
     /// Completed shopping cycles. VotePopupRequestChecker compares this with
     /// LastVoteShowShoppingCycle and offers the vote popup only at 2 or 6.
     /// </summary>
     public static int CompleteShoppingCycles { get
         {
-            if(_compleredShoppingCycles == null)
-                _compleredShoppingCycles = new SerializedPrefsInt(_compleredShoppingCyclesPrefsName.EncryptToBase64(), 0);
-            return _compleredShoppingCycles.Value;
+            if(_completedShoppingCycles == null)
+                _completedShoppingCycles = new SerializedPrefsInt(_completedShoppingCyclesPrefsName.EncryptToBase64(), 0);
+            return _completedShoppingCycles.Value;
         }
         set
         {
-            if (_compleredShoppingCycles == null)
-                _compleredShoppingCycles = new SerializedPrefsInt(_compleredShoppingCyclesPrefsName.EncryptToBase64(), 0);
-            _compleredShoppingCycles.Value = value;
+            if (_completedShoppingCycles == null)
+                _completedShoppingCycles = new SerializedPrefsInt(_completedShoppingCyclesPrefsName.EncryptToBase64(), 0);
+            _completedShoppingCycles.Value = value;
         }
     }
     private static SerializedPrefsInt _lastVoteShowShoppingCycle;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class PopupChooseLanguage : PopupScreenWindow
 {
-    private string cashingVoiceLine = null;
+    private string cachedVoiceLine = null;
     [SerializeField]
     private tk2dUIItem buttonLanguage;
     [SerializeField]
@@ -26,8 +26,8 @@ public class PopupChooseLanguage : PopupScreenWindow
     /// </summary>
     private void SelectSomeLanguage()
     {
-        var listWithCorrectCLips = goodChoiceVoice.Where(a => a != cashingVoiceLine).ToList(); 
-        cashingVoiceLine = listWithCorrectCLips[Random.Range(0, listWithCorrectCLips.Count)];
-        SoundManager.PlaySound(cashingVoiceLine);
+        var listWithCorrectClips = goodChoiceVoice.Where(a => a != cachedVoiceLine).ToList(); 
+        cachedVoiceLine = listWithCorrectClips[Random.Range(0, listWithCorrectClips.Count)];
+        SoundManager.PlaySound(cachedVoiceLine);
     }
 }

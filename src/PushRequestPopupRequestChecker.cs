@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PushRequestPopupRequestChecker
 {
-    private SerializedPrefsBool _pushRequestSucccess;
+    private SerializedPrefsBool _pushRequestSuccess;
 
     /// <summary>
     /// Created on first access with false as the default. The getter is private, so only this class
@@ -12,15 +12,15 @@ public class PushRequestPopupRequestChecker
     {
         private get
         {
-            if (_pushRequestSucccess == null)
-                _pushRequestSucccess = new SerializedPrefsBool("Common.PushRequestSuccess".EncryptToBase64(), false);
-            return _pushRequestSucccess.Value;
+            if (_pushRequestSuccess == null)
+                _pushRequestSuccess = new SerializedPrefsBool("Common.PushRequestSuccess".EncryptToBase64(), false);
+            return _pushRequestSuccess.Value;
         }
         set
         {
-            if (_pushRequestSucccess == null)
-                _pushRequestSucccess = new SerializedPrefsBool("Common.PushRequestSuccess".EncryptToBase64(), false);
-            _pushRequestSucccess.Value = value;
+            if (_pushRequestSuccess == null)
+                _pushRequestSuccess = new SerializedPrefsBool("Common.PushRequestSuccess".EncryptToBase64(), false);
+            _pushRequestSuccess.Value = value;
         }
     }
 

@@ -9,5 +9,5 @@ public class ServicesIds
     /// The market scheme opens the store app on Android rather than a web page.
     /// </summary>
     public const string VotingURL = "market://details?id=com.torravo.kidecatssupermarket";
-    public const string PublucherURL = "";
+    public const string PublisherURL = "";
 }

@@ -11,10 +11,10 @@ public class ShoppingHomeButton : LevelChangerButton
     /// </summary>
     protected override void ButtonAction()
     {
-        bool adsBisabled = _inappDictionary.GetObject<Store.NonConcumableProductData>(Store.InAppProduct.FullVersion).IsPurchased.Value;
+        bool adsDisabled = _inappDictionary.GetObject<Store.NonConcumableProductData>(Store.InAppProduct.FullVersion).IsPurchased.Value;
         // An interstitial is shown only without the full version, and the level then loads when
         // the ad closes.
-        if (!adsBisabled && SingletonMonoBehaviour<AdvertismentController>.Instance.IsAvailable(Advertisment.AdType.Interstitial))
+        if (!adsDisabled && SingletonMonoBehaviour<AdvertismentController>.Instance.IsAvailable(Advertisment.AdType.Interstitial))
         {
             SingletonMonoBehaviour<AdvertismentController>.Instance.Show(Advertisment.AdType.Interstitial);
         }

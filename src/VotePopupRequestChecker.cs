@@ -2,21 +2,21 @@ using UnityEngine;
 
 public class VotePopupRequestChecker
 {
-    private SerializedPrefsBool _voteRequestSucccess;
+    private SerializedPrefsBool _voteRequestSuccess;
 
     public bool VoteRequestSuccess
     {
         private get
         {
-            if (_voteRequestSucccess == null)
-                _voteRequestSucccess = new SerializedPrefsBool("Common.PushRequestSuccess".EncryptToBase64(), false);
-            return _voteRequestSucccess.Value;
+            if (_voteRequestSuccess == null)
+                _voteRequestSuccess = new SerializedPrefsBool("Common.PushRequestSuccess".EncryptToBase64(), false);
+            return _voteRequestSuccess.Value;
         }
         set
         {
-            if (_voteRequestSucccess == null)
-                _voteRequestSucccess = new SerializedPrefsBool("Common.PushRequestSuccess".EncryptToBase64(), false);
-            _voteRequestSucccess.Value = value;
+            if (_voteRequestSuccess == null)
+                _voteRequestSuccess = new SerializedPrefsBool("Common.PushRequestSuccess".EncryptToBase64(), false);
+            _voteRequestSuccess.Value = value;
         }
     }
 

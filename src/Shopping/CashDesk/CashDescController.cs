@@ -96,7 +96,7 @@ namespace Shopping.CashDesk
                     // Parent and local position are saved when the tween starts so EndShopping can
                     // put the products back in the basket exactly.
                     basketParent = _character.AllProducts.parent;
-                    localPositionInBaket = _character.AllProducts.localPosition;
+                    localPositionInBasket = _character.AllProducts.localPosition;
                     // Unparenting lets the products move in world space apart from the character.
                     _character.AllProducts.SetParent(null);
                 })
@@ -156,7 +156,7 @@ namespace Shopping.CashDesk
                 })
                 .SetEase(Ease.OutQuad));
             animation.Append(_character.AllProducts
-                .DOLocalMove(localPositionInBaket,
+                .DOLocalMove(localPositionInBasket,
                 0.5f)
                 .SetEase(Ease.OutQuad));
             // OnComplete fires after the whole sequence, including the 1.8 s interval added below,
@@ -173,7 +173,7 @@ namespace Shopping.CashDesk
         /// Filled when the checkout animation starts and read in EndShopping.
         /// </summary>
         private Transform basketParent;
-        private Vector3 localPositionInBaket;
+        private Vector3 localPositionInBasket;
 
         #endregion
 
